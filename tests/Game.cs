@@ -17,7 +17,7 @@ public abstract class Game
     }
 
     // Types the commands and returns the last screen.
-    protected static string Do(params string[] commands) => commands.Select(Program.Do).Last();
+    protected static string Do(params string[] commands) => commands.Select(Program.Do).ToList().Last();
 
     protected static GameObject Get(string name) => Engine.scene.Find(o => o.name == name);
 }
