@@ -295,6 +295,7 @@ public class GameManager : MonoBehaviour
 		if (gameStarted == true && playerDead == false)
 		{
 			distanceTravelled += (1 * Time.deltaTime); //Corrida livre gambiarra pelo GameManager.
+			distanceRounded = Mathf.RoundToInt(distanceTravelled);
 
 			if (distanceTotalENG != null)
 			{
