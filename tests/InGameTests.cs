@@ -129,6 +129,8 @@ public class InGameTests : Game
         Do("wait 0.5");
         Assert.True(game.playerDead && !game.playerLose);
         Assert.Equal("Death", State("playerDeathObj"));
+        Do("hold 0.5");
+        Assert.False(Get("playerSkin").activeSelf);
         string over = Do("wait 2.5");
         Assert.True(game.playerLose);
         Assert.True(RiderX <= -3000);

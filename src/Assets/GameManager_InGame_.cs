@@ -180,7 +180,7 @@ public class GameManager : MonoBehaviour
 			playerDead = true;
 		}
 
-		if (Input.GetMouseButton (0)) 
+		if (Input.GetMouseButton (0) && !gameStarted) 
 		{
 			groundAnimator.SetTrigger ("startScroll");
 			touchScript.enabled = true;
