@@ -63,7 +63,7 @@ public static class Program
 
     static void Frames(float seconds)
     {
-        for (int i = 0; i < Math.Round(seconds / 0.02f) && !Engine.quit; i++)
+        for (int i = 0; i < Math.Round(seconds / Engine.frameTime) && !Engine.quit; i++)
         {
             Engine.Frame();
         }

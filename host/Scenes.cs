@@ -79,7 +79,7 @@ public static class Scenes
         GameObject carve = Make("playerCarveObj", controller);
         TouchControllManager touch = player.AddComponent<TouchControllManager>();
         touch.enabled = false;
-        touch.speedValueCalculated = 12500;
+        touch.speedValueCalculated = 250;
         touch.animSpeed = 1;
         Fill(touch, controller);
         Fill(player.AddComponent<PlayerManager>(), controller);
@@ -101,12 +101,12 @@ public static class Scenes
         GameObject obstruction = Make("obstruction", prefabs), coin = Make("coin", prefabs);
         obstruction.transform.position = new Vector3(1500, 0, 0);
         obstruction.AddComponent<Rigidbody>();
-        obstruction.AddComponent<Objects_ObstructionsManager>().setSpeed = 25000;
+        obstruction.AddComponent<Objects_ObstructionsManager>().setSpeed = 500;
         Box(Make("Obstruction", obstruction), 0).tag = "Obstruction";
         Box(Make("ObstructionJump", obstruction), 150).tag = "ObstructionJump";
         coin.AddComponent<Rigidbody>();
         Objects_CoinManager coinManager = coin.AddComponent<Objects_CoinManager>();
-        coinManager.setSpeed = 25000;
+        coinManager.setSpeed = 500;
         coinManager.rotateSpeed = 90;
         Box(coin, 0);
         game.objectsPath = new[] { obstruction, coin };

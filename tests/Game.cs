@@ -12,6 +12,7 @@ public abstract class Game
         PlayerPrefs.file = null;
         PlayerPrefs.values.Clear();
         Time.timeScale = 1;
+        Engine.frameTime = 0.02f;
         Engine.quit = false;
         Program.Start();
     }

@@ -66,9 +66,10 @@ public class InGameTests : Game
         Do("wait 0.2");
         Assert.Equal(2, Count<Objects_ObstructionsManager>() + Count<Objects_CoinManager>());
         Assert.InRange(Count<GameManager_SnowballController>(), 20, 25);
-        GameObject leaving = Comes(1, -3490);
-        Do("wait 0.1");
-        Assert.DoesNotContain(leaving, Engine.scene);
+        Engine.frameTime = 0.01f; // on a device twice as fast, they move as fast
+        GameObject[] leaving = { Comes(0, -3400), Comes(1, -3400) };
+        Do("wait 0.3");
+        Assert.All(leaving, o => Assert.DoesNotContain(o, Engine.scene));
         Do("wait 3");
         Assert.True(game.playerLose);
         float[] stopped = Engine.scene.Where(o => o.name.EndsWith("(Clone)")).Select(o => o.transform.position.x).ToArray();
@@ -150,6 +151,7 @@ public class InGameTests : Game
     public void DriftingBackEndsTheRunWithoutANewRecord()
     {
         PlayerPrefs.SetInt("recordDistance", 100);
+        Engine.frameTime = 0.01f; // on a device twice as fast, the rider drifts back as fast
         Ride();
         string over = Do("wait 8");
         Assert.True(game.playerDead && game.playerLose);

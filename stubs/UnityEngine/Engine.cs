@@ -14,6 +14,7 @@ namespace UnityEngine
         public static int loadedScene;
         public static bool held, quit;
         public static KeyCode key;
+        public static float frameTime = 0.02f; // a frame's game time, as this host runs it; a faster device runs shorter frames
         internal static bool wasHeld;
         internal static int sceneToLoad = -1;
         internal static List<GameObject> destroyed = new List<GameObject>();
@@ -29,7 +30,7 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            Time.deltaTime = 0.02f * Time.timeScale;
+            Time.deltaTime = frameTime * Time.timeScale;
             List<GameObject> objects = scene.Where(o => o.activeInHierarchy).ToList();
             List<MonoBehaviour> scripts = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
             foreach (MonoBehaviour script in scripts.Where(s => !s.started && s.enabled && s.gameObject.activeInHierarchy))

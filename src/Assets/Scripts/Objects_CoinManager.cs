@@ -43,7 +43,7 @@ void Start()
             }
             if (gameManagerScript.playerLose == false)
             {
-                speed = setSpeed * Time.deltaTime;
+                speed = setSpeed;
                 coinRBR.velocity = new Vector3(-speed, 0, 0);
             }
             if (gameManagerScript.playerLose == true)

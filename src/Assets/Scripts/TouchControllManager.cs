@@ -86,7 +86,7 @@ public class TouchControllManager : MonoBehaviour
         {
             if (playerControllerObj.transform.position.x > -1250)
             {
-                speed = speedValueCalculated * Time.deltaTime;
+                speed = speedValueCalculated;
                 if (Input.GetMouseButton(0) == true)
                 {
                     if (playerJumpAnim.GetCurrentAnimatorStateInfo(0).IsName("startState"))
