@@ -115,8 +115,7 @@ public class GameManager : MonoBehaviour
 		antigoRecord = antigoRecordTemp.ToString();
 
 
-		AnimatorStateInfo stateInfoR = fadeAnimator.GetCurrentAnimatorStateInfo(0);
-		if (stateInfoR.IsName("FadeOut_Quit_LoadScene"))
+		if (fadeAnimator.GetCurrentAnimatorStateInfo(0).IsName("FadeOut_Quit_LoadScene"))
 		{
 			SceneManager.LoadScene(1);
 		}
@@ -263,7 +262,7 @@ public class GameManager : MonoBehaviour
 
 					PlayerPrefs.SetInt ("distanceRounded" , distanceRounded);
 
-					currentRecord.text = antigoRecord.ToString();
+					currentRecord.text = antigoRecord;
 				}
 		}
 
