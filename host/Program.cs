@@ -43,16 +43,16 @@ public static class Program
             Engine.held = words[0] == "hold";
             Frames(seconds);
             Engine.held = false;
-            Frames(words[0] == "hold" ? 0.02f : 0);
+            Frames(words[0] == "hold" ? Engine.frameTime : 0);
         }
         else if (words.Length == 2 && words[0] == "key" && words[1] is "Escape" or "Return")
         {
             Engine.key = Enum.Parse<KeyCode>(words[1]);
-            Frames(0.02f);
+            Frames(Engine.frameTime);
         }
         else if (words.Length is 2 or 3 && words[0] == "click" && Click(words[1], words.ElementAtOrDefault(2)))
         {
-            Frames(0.02f);
+            Frames(Engine.frameTime);
         }
         else
         {
